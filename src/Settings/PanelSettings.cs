@@ -202,13 +202,16 @@ namespace Survival.Interface.Game.Settings
         }
         public void ToggleCloudUpdae()
         {
-            // On F-Droid builds the cloud panel is left as it is. On every other market it is
-            // hidden.
+            // F-Droid builds have no cloud saves, so the cloud panel is hidden there. Elsewhere the
+            // toggle shows whether the current slot is linked, without calling ToggleCloud.
             if (BuildSettings.Market == BuildSettings.MarketType.FDroid)
             {
+                panelCloud.SetActive(false);
                 return;
             }
-            panelCloud.SetActive(false);
+            toggleNotClick = true;
+            toggleCloud.isOn = SaveController.GetCloudFileName(SaveController.CurrentSlot) != string.Empty;
+            toggleNotClick = false;
         }
 
         void SelectSlotToLoad(string fileName)

@@ -140,25 +140,6 @@ namespace Survival.Interface.Game.Shop
                     }
                 }
 
-                AtomicActionChecker.AddAction(new AtomicSpend
-                {
-                    Position = new Coordinate
-                    {
-                        X = SceneIsland.instance.player.position.x,
-                        Z = SceneIsland.instance.player.position.z,
-                    },
-                    Time = MyNetworkTime.Instance.GetTimeUTC(),
-                    From = new ActionEntityWhereFromShop
-                    {
-                        Name = "REAL"
-                    },
-                    What = new ActionEntityWhatCurrency
-                    {
-                        Name = "REAL",
-                        Subtype = Currency.REAL,
-                    },
-                });
-
                 // The scaled money goes through the essence bonus check, and RewardPanel shows the
                 // result.
                 var essences = EssencesBonusManager.Instance.CheckForBonus(template.items, money.ToArray(), template.pet, EssenceSourceEnum.shop);
@@ -263,6 +244,7 @@ namespace Survival.Interface.Game.Shop
         }
         public void BuyItem(ShopTemplate template)
         {
+            InAppStore.Buy(template.name, productId => Events.instance.Raise(new EventBuyItem { name = productId }));
         }
 
         // Получение дочернего элемента
