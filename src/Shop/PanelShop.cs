@@ -66,7 +66,7 @@ namespace Survival.Interface.Game.Shop
             }
             toggleGroup[ind].isOn = true;
 
-            SetChild();
+            SetSelectType();
         }
 
         public void SelectItem(ItemTemplate template)
