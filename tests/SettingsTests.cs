@@ -102,18 +102,21 @@ namespace Tests
         public void TheCloudToggleLinksAndUnlinksTheSlot()
         {
             SaveController.SetCloudFileName(SaveController.CurrentSlot, string.Empty);
-            Shown("Cloud: on", Play("tap Settings", "set Cloud on"));
+            Play("tap Settings", "set Cloud on");
             Assert.NotEqual(string.Empty, SaveController.GetCloudFileName(SaveController.CurrentSlot));
-            Shown("Cloud: off", Play("set Cloud off"));
+            Shown("Cloud: on", Play("tap Close", "tap Settings"));
+            Play("set Cloud off");
             Assert.Equal(string.Empty, SaveController.GetCloudFileName(SaveController.CurrentSlot));
+            Shown("Cloud: off", Play("tap Close", "tap Settings"));
         }
 
         [Fact]
         public void FDroidHasNoCloudPanel()
         {
             BuildSettings.Market = BuildSettings.MarketType.FDroid;
-            Play("tap Settings");
-            Assert.Null(scene.Find("CloudPanel"));
+            Scene started = new Scene();
+            started.Play("tap Settings");
+            Assert.Null(started.Find("CloudPanel"));
         }
 
         [Fact]
