@@ -24,7 +24,6 @@ public class SaveManager : MonoBehaviour
             crystalEggs = Balance.crystalEggs,
             noAds = Balance.noAds,
             slots = MyPlayer.instance.slots.ToArray(),
-            pets = MyPlayer.instance.pets.ToArray(),
         };
         string path = Path.Combine(Application.persistentDataPath, "Save" + SaveController.CurrentSlot + ".json");
         File.WriteAllText(path, JsonUtility.ToJson(data));
@@ -40,5 +39,4 @@ public class SaveData
     public int crystalEggs;
     public bool noAds;
     public InventorySlot[] slots;
-    public string[] pets;
 }
