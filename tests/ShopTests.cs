@@ -117,8 +117,8 @@ namespace Tests
                     new CategoryBonusSaleParams { SaleCategory = ShopCategory.CRYSTAL_EGG, SaleQuantityCoef = 1.55f },
                 },
             };
-            Play("tap Shop", "set TabGold on", "tap Item_0", "set TabEggs on", "tap Item_0");
-            Assert.Equal(1500, Balance.golds);
+            Play("tap Shop", "set TabGold on", "tap Item_0", "tap Item_0", "set TabEggs on", "tap Item_0");
+            Assert.Equal(3000, Balance.golds);
             Assert.Equal(15, Balance.crystalEggs);
         }
 

@@ -122,7 +122,7 @@ namespace Survival.Interface.Game.Shop
 
                 Analytics.BuyInapp(template.name);
 
-                List<ShopTemplateActionsMoney> money = template.money.ToList();
+                List<ShopTemplateActionsMoney> money = template.money.Select(m => new ShopTemplateActionsMoney(m.name, m.currency, m.amount, m.bonus)).ToList();
                 foreach (ShopTemplateActionsMoney t in money)
                 {
                     // Gold and egg amounts are scaled by the sale coefficient and floored. For

@@ -129,7 +129,7 @@ namespace Survival.Interface.Game.Shop
                 // not returns false.
                 int amount = (shopTemplate.items[i].amount + addAmount);
 
-                if (!MyPlayer.instance.CheckAddItem(nameItem, amount + addAmount))
+                if (!MyPlayer.instance.CheckAddItem(nameItem, amount))
                 {
                     return false;
                 }
