@@ -79,10 +79,10 @@ namespace Survival.Interface.Game.Shop
             // for the category wins; with no entry, pars is null.
             if (CastHelper.Cast(SalesChecker.Instance.CurrentSale.ActiveSale, out CategoryBonusSale bonusSale))
             {
-                var ons = bonusSale.CategoriesSale.AsEnumerable().Where(q => q.SaleCategory == cat).ToList();
-                if (ons.Any())
+                var categoryParams = bonusSale.CategoriesSale.AsEnumerable().Where(q => q.SaleCategory == cat).ToList();
+                if (categoryParams.Any())
                 {
-                    pars = ons.ToList()[0];
+                    pars = categoryParams.ToList()[0];
                     return true;
                 }
             }
@@ -262,8 +262,8 @@ namespace Survival.Interface.Game.Shop
                 rtInst.SetParent(panelContentRectTransform);
                 tempInst.transform.localScale = Vector3.one;
 
-                PanelShopSlotTemplate pInent = tempInst.GetComponent<PanelShopSlotTemplate>();
-                childObject.Add(pInent);
+                PanelShopSlotTemplate child = tempInst.GetComponent<PanelShopSlotTemplate>();
+                childObject.Add(child);
             }
             return childObject[i];
         }

@@ -61,8 +61,8 @@ namespace Survival.Interface.Game.Shop
                 rtInst.SetParent(panelContentRectTransform);
                 tempInst.transform.localScale = Vector3.one;
 
-                PanelShopItemIngredientTemplate pInent = tempInst.GetComponent<PanelShopItemIngredientTemplate>();
-                childObject.Add(pInent);
+                PanelShopItemIngredientTemplate child = tempInst.GetComponent<PanelShopItemIngredientTemplate>();
+                childObject.Add(child);
             }
             return childObject[i];
         }
