@@ -321,14 +321,13 @@ namespace Survival.Interface.Game.Settings
             // -1, so the cycle restarts at 0. An empty langLocaliz makes the modulo divide by
             // zero.
             int imgLangIndex = FindLangWithName(imglang.sprite.name);
-            int mod = langLocaliz.Length;
-            int go = (imgLangIndex + 1) % mod;
+            int nextLangIndex = (imgLangIndex + 1) % langLocaliz.Length;
 
             // The news and DinoBase caches are cleared before the language is switched.
             NewsLocalization.Clear();
             DinoBase.Clear();
 
-            Localization.instance.SetLanguage(langLocaliz[go].name, true);
+            Localization.instance.SetLanguage(langLocaliz[nextLangIndex].name, true);
             SwitchLangUpdate();
         }
 

@@ -79,10 +79,10 @@ namespace Survival.Interface.Game.Shop
             // for the category wins; with no entry, pars is null.
             if (CastHelper.Cast(SalesChecker.Instance.CurrentSale.ActiveSale, out CategoryBonusSale bonusSale))
             {
-                var categoryParams = bonusSale.CategoriesSale.AsEnumerable().Where(q => q.SaleCategory == cat).ToList();
+                var categoryParams = bonusSale.CategoriesSale.Where(q => q.SaleCategory == cat).ToList();
                 if (categoryParams.Any())
                 {
-                    pars = categoryParams.ToList()[0];
+                    pars = categoryParams[0];
                     return true;
                 }
             }
@@ -213,9 +213,8 @@ namespace Survival.Interface.Game.Shop
             // Content width is slot width times item count; for example, 6 slots 200 wide give
             // 1200, and height is unchanged. GetChild(0) creates a slot if none exists, so an
             // empty list gives width 0.
-            int top = selectItems.Count;
             RectTransform rtPrefab = GetChild(0).GetComponent<RectTransform>();
-            var width = rtPrefab.sizeDelta.x * top;
+            var width = rtPrefab.sizeDelta.x * selectItems.Count;
             var height = panelContentRectTransform.sizeDelta.y;
 
             panelContentRectTransform.sizeDelta = new Vector2(width, height);

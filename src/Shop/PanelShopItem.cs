@@ -127,7 +127,7 @@ namespace Survival.Interface.Game.Shop
                 string nameItem = shopTemplate.items[i].name;
                 // Every item in the template must fit in the inventory. The first one that does
                 // not returns false.
-                int amount = (shopTemplate.items[i].amount + addAmount);
+                int amount = shopTemplate.items[i].amount + addAmount;
 
                 if (!MyPlayer.instance.CheckAddItem(nameItem, amount))
                 {
@@ -187,7 +187,7 @@ namespace Survival.Interface.Game.Shop
         {
             // The category is re-read from the toggles on every enable, so a selection set while
             // the panel was inactive is replaced.
-            btnAddCoin.gameObject.SetActive(true);
+            btnAddCoin.SetActive(true);
             SetSelectType();
         }
 
