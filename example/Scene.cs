@@ -90,7 +90,7 @@ namespace Example
         PanelShopGold AddShop(PanelOption window, RewardPanel reward)
         {
             shop = Add<PanelShop>("Shop", window.transform, false);
-            window.tabs[4] = shop.gameObject;
+            window.tabs[(int)OptionTabs.Shop] = shop.gameObject;
             shop.gameObject.AddComponent<SalesPanelAddon>();
             shop.toggleGroup = Toggles(shop.transform, shop.SetSelectType, "TabItems", "TabGold", "TabEggs");
 

@@ -113,12 +113,12 @@ namespace Survival.Interface.Game.Shop
 
         public void AddGold()
         {
-            // A rewarded video is started, then option tab 4 is activated without waiting for the
-            // video.
+            // A rewarded video is started, then the options' shop tab is activated without waiting
+            // for the video.
             shopItem.AddCoin();
 
             // Активирование меню Опций\Магазин\Гемы
-            SceneOption.instance.panelOption.ToogleActive(4);
+            SceneOption.instance.panelOption.ToogleActive((int)OptionTabs.Shop);
         }
     }
 }
